@@ -1,0 +1,171 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DxLibDLL;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Runs a program's own code on a thread of its own, in the folder that its start command
+    /// runs it in, and reaches its windows between its frames.
+    /// </summary>
+    internal sealed class ProgramRun : IDisposable
+    {
+        private static readonly MethodInfo onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly MethodInfo onKeyUp = typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance);
+        private readonly Thread thread;
+        private Exception error;
+
+        public ProgramRun(string part, System.Action main)
+        {
+            Directory.SetCurrentDirectory(PartFolder(part));
+            thread = new Thread(() =>
+            {
+                try
+                {
+                    main();
+                }
+                catch (ThreadAbortException)
+                {
+                    // A game loop that only ends by leaving the process is stopped here instead.
+                    Thread.ResetAbort();
+                    DX.DxLib_End();
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        form.Dispose();
+                    }
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        // The folder that the build puts the part's program and its files in.
+        public static string PartFolder(string part)
+        {
+            string tests = Path.GetDirectoryName(new Uri(typeof(ProgramRun).Assembly.CodeBase).LocalPath);
+            string configuration = Path.GetFileName(Path.GetDirectoryName(tests));
+            return Path.GetFullPath(Path.Combine(tests, "..", "..", "..", "..", part, "bin", configuration, "net48"));
+        }
+
+        public void WaitFor(Func<bool> condition, string what, int seconds = 20)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(error == null, "the program failed: " + error);
+                Assert.True(watch.Elapsed.TotalSeconds < seconds, "waited in vain for " + what);
+                Thread.Sleep(20);
+            }
+        }
+
+        public bool Ended(int milliseconds = 10000)
+        {
+            bool ended = thread.Join(milliseconds);
+            Assert.True(error == null, "the program failed: " + error);
+            return ended;
+        }
+
+        // The newest open form of the type, once it is there.
+        public T Window<T>(Func<T, bool> which = null) where T : Form
+        {
+            T window = null;
+            WaitFor(() => (window = Application.OpenForms.OfType<T>().LastOrDefault(f => !f.IsDisposed && (which == null || which(f)))) != null, "a " + typeof(T).Name);
+            return window;
+        }
+
+        // The window that the DX Library draws in.
+        public Form DxWindow()
+        {
+            return Window<Form>(f => f.BackgroundImage != null);
+        }
+
+        // Runs the work on the program's thread, between its frames.
+        public static T On<T>(Control control, Func<T> work)
+        {
+            return (T)control.Invoke(work);
+        }
+
+        public static void On(Control control, System.Action work)
+        {
+            control.Invoke(work);
+        }
+
+        // Presses or lets go of a key of the window, as the keyboard does.
+        public static void Key(Control window, Keys key, bool down)
+        {
+            On(window, () => (down ? onKeyDown : onKeyUp).Invoke(window, new object[] { new KeyEventArgs(key) }));
+        }
+
+        public static void Press(Control window, Keys key, int milliseconds = 100)
+        {
+            Key(window, key, true);
+            Thread.Sleep(milliseconds);
+            Key(window, key, false);
+        }
+
+        // The colour that the window shows at (x, y) in its frame.
+        public static Color Pixel(Form window, int x, int y)
+        {
+            return On(window, () => ((Bitmap)window.BackgroundImage).GetPixel(x, y));
+        }
+
+        public static Bitmap Frame(Form window)
+        {
+            return On(window, () => new Bitmap(window.BackgroundImage));
+        }
+
+        public static bool Near(Color color, int red, int green, int blue)
+        {
+            return Math.Abs(color.R - red) < 8 && Math.Abs(color.G - green) < 8 && Math.Abs(color.B - blue) < 8;
+        }
+
+        // Starts the part's program as its start command does, then plays the xdotool commands
+        // into it through the X server; gives the exit code.
+        public static int RunWithXdotool(string part, string program, string xdotoolCommands)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", program);
+            start.WorkingDirectory = PartFolder(part);
+            start.UseShellExecute = false;
+            ProcessStartInfo keys = new ProcessStartInfo("xdotool", xdotoolCommands);
+            keys.UseShellExecute = false;
+            using (Process process = Process.Start(start))
+            using (Process xdotool = Process.Start(keys))
+            {
+                bool ended = process.WaitForExit(30000);
+                if (!xdotool.WaitForExit(1000))
+                {
+                    xdotool.Kill();
+                }
+                if (!ended)
+                {
+                    process.Kill();
+                }
+                Assert.True(ended, program + " did not end");
+                return process.ExitCode;
+            }
+        }
+
+        public void Dispose()
+        {
+            if (thread.IsAlive)
+            {
+                thread.Abort();
+                thread.Join(10000);
+            }
+        }
+    }
+}
