@@ -37,16 +37,18 @@ namespace Tests
                 {
                     // A game loop that only ends by leaving the process is stopped here instead.
                     Thread.ResetAbort();
-                    DX.DxLib_End();
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        form.Dispose();
-                    }
                 }
                 catch (Exception e)
                 {
                     error = e;
                 }
+                // What the end of the process would close.
+                DX.DxLib_End();
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    form.Dispose();
+                }
+                Application.DoEvents();
             });
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
@@ -110,11 +112,14 @@ namespace Tests
             On(window, () => (down ? onKeyDown : onKeyUp).Invoke(window, new object[] { new KeyEventArgs(key) }));
         }
 
+        // Holds the key for the time given, then leaves frames to pass before the next key, as
+        // no hand presses twice within one frame.
         public static void Press(Control window, Keys key, int milliseconds = 100)
         {
             Key(window, key, true);
             Thread.Sleep(milliseconds);
             Key(window, key, false);
+            Thread.Sleep(100);
         }
 
         // The colour that the window shows at (x, y) in its frame.
@@ -133,23 +138,29 @@ namespace Tests
             return Math.Abs(color.R - red) < 8 && Math.Abs(color.G - green) < 8 && Math.Abs(color.B - blue) < 8;
         }
 
-        // Starts the part's program as its start command does, then plays the xdotool commands
-        // into it through the X server; gives the exit code.
-        public static int RunWithXdotool(string part, string program, string xdotoolCommands)
+        // Starts the part's program as its start command does, then runs each xdotool command
+        // line in turn: keys sent by a line with no window search go through the X server to the
+        // focused window, so the server never keeps a key held after the window is gone.
+        public static int RunWithXdotool(string part, string program, params string[] commands)
         {
             ProcessStartInfo start = new ProcessStartInfo("mono", program);
             start.WorkingDirectory = PartFolder(part);
             start.UseShellExecute = false;
-            ProcessStartInfo keys = new ProcessStartInfo("xdotool", xdotoolCommands);
-            keys.UseShellExecute = false;
             using (Process process = Process.Start(start))
-            using (Process xdotool = Process.Start(keys))
             {
-                bool ended = process.WaitForExit(30000);
-                if (!xdotool.WaitForExit(1000))
+                foreach (string command in commands)
                 {
-                    xdotool.Kill();
+                    ProcessStartInfo xdotool = new ProcessStartInfo("xdotool", command);
+                    xdotool.UseShellExecute = false;
+                    using (Process step = Process.Start(xdotool))
+                    {
+                        if (!step.WaitForExit(20000))
+                        {
+                            step.Kill();
+                        }
+                    }
                 }
+                bool ended = process.WaitForExit(20000);
                 if (!ended)
                 {
                     process.Kill();

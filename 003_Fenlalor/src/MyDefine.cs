@@ -5,7 +5,7 @@ namespace Fenlalor
     public class MyDefine
     {
         public static string IMG_SYSTEM_BORD = @"data\image\system\bord2.png";
-        public static int WHITE_COLOR = DX.GetColor(255, 255, 255);
+        public static uint WHITE_COLOR = DX.GetColor(255, 255, 255);
 
         /// <summary>
         /// Text lines start here. The second line sits at Y 520 and the third at Y 540, each

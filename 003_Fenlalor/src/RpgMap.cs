@@ -26,7 +26,7 @@ namespace Fenlalor
         public List<Chara> lstPlayer = new List<Chara>(); // プレイヤーリスト
         private bool[] _isEventFlag = new bool[3]; // テレポーターイベントフラグ
 
-        private FPSControl _FPSControl = new FPSControl(30, 400);
+        private FPSControl.FPSCtrl _FPSControl = new FPSControl.FPSCtrl(30, 400);
         MyDefine myDefine = new MyDefine();
        
         private int[] _nMap = new int[MyDefine.MAP_NUM];
@@ -165,8 +165,8 @@ namespace Fenlalor
             PrintMapObjectAndChara(); // マップオブジェクトとキャラクターの描画の描画
 
             // ここでアイテムの描画
-            int black = DX.GetColor(0, 0, 0);
-            int white = DX.GetColor(255, 255, 255);
+            uint black = DX.GetColor(0, 0, 0);
+            uint white = DX.GetColor(255, 255, 255);
             // The item list box grows 20 pixels per item, so with no items it has zero height.
             DX.DrawBox(0, 0, 200, lstItem.Count * 20, black, 1);
             for (int i = 0; i < lstItem.Count; ++i)
@@ -597,8 +597,8 @@ namespace Fenlalor
             PrintMapObjectAndChara();
 
             // ここでアイテムの描画
-            int black = DX.GetColor(0, 0, 0);
-            int white = DX.GetColor(255, 255, 255);
+            uint black = DX.GetColor(0, 0, 0);
+            uint white = DX.GetColor(255, 255, 255);
             // The full map frame is redrawn first because the message is then typed on top of it
             // without clearing.
             DX.DrawBox(0, 0, 200, lstItem.Count * 20, black, 1);
