@@ -12,20 +12,29 @@ namespace Tests
     /// 002_Action, run through its Main. The body of char1 (facing right) is blue, that of char6
     /// (facing left) green; back.png has its floor at y 400 and a wall from x 400 to 439.
     /// </summary>
-    public class ActionTests
+    public class ActionTests : System.IDisposable
     {
         private static readonly MethodInfo main = Assembly.Load("Action").EntryPoint;
         private static readonly Color facingRight = Color.FromArgb(0, 0, 255);
         private static readonly Color facingLeft = Color.FromArgb(0, 160, 0);
         private int result = -1;
+        private ProgramRun run;
+        private Form window;
 
-        private ProgramRun Start(out Form window)
+        public void Dispose()
         {
-            ProgramRun run = new ProgramRun("002_Action", () => result = (int)main.Invoke(null, null));
+            if (run != null)
+            {
+                run.Dispose();
+            }
+        }
+
+        private void Start()
+        {
+            Dispose();
+            run = new ProgramRun("002_Action", () => result = (int)main.Invoke(null, null));
             window = run.DxWindow();
-            Form shown = window;
-            run.WaitFor(() => Body(shown, facingRight).Bottom == 400, "the body landing on the floor");
-            return run;
+            run.WaitFor(() => Body(window, facingRight).Bottom == 400, "the body landing on the floor");
         }
 
         // The box around the pixels of the colour in the frame that the window shows.
@@ -53,70 +62,55 @@ namespace Tests
         [Fact]
         public void TheBodyFallsOntoTheBlackGroundAndStaysThere()
         {
-            Form window;
-            using (Start(out window))
-            {
-                Thread.Sleep(500);
-                Assert.Equal(new Rectangle(16, 352, 16, 48), Body(window, facingRight));
-            }
+            Start();
+            Thread.Sleep(500);
+            Assert.Equal(new Rectangle(16, 352, 16, 48), Body(window, facingRight));
         }
 
         [Fact]
         public void LeftAndRightWalkFacingTheirWayAndStopAtBlackWalls()
         {
-            Form window;
-            using (Start(out window))
-            {
-                ProgramRun.Press(window, Keys.Right, 2500);
-                Rectangle atWall = Body(window, facingRight);
-                Assert.InRange(atWall.Right, 393, 400);
-                ProgramRun.Press(window, Keys.Right, 500);
-                Assert.Equal(atWall, Body(window, facingRight));
+            Start();
+            ProgramRun.Press(window, Keys.Right, 2500);
+            Rectangle atWall = Body(window, facingRight);
+            Assert.InRange(atWall.Right, 393, 400);
+            ProgramRun.Press(window, Keys.Right, 500);
+            Assert.Equal(atWall, Body(window, facingRight));
 
-                ProgramRun.Press(window, Keys.Left, 200);
-                Assert.True(Body(window, facingRight).IsEmpty);
-                Assert.True(Body(window, facingLeft).Right < atWall.Right);
-                // Outside the image counts as black, so the left edge stops the body too.
-                ProgramRun.Press(window, Keys.Left, 2500);
-                Assert.Equal(0, Body(window, facingLeft).Left);
-            }
+            ProgramRun.Press(window, Keys.Left, 200);
+            Assert.True(Body(window, facingRight).IsEmpty);
+            Assert.True(Body(window, facingLeft).Right < atWall.Right);
+            // Outside the image counts as black, so the left edge stops the body too.
+            ProgramRun.Press(window, Keys.Left, 2500);
+            Assert.Equal(0, Body(window, facingLeft).Left);
         }
 
         [Fact]
         public void SpaceJumpsOnlyFromTheGround()
         {
-            Form window;
-            using (ProgramRun run = Start(out window))
+            Start();
+            // Held down, Space jumps again each time the body lands, but never in the air:
+            // one jump rises 10 + 9 + ... + 1 = 55 pixels.
+            int highest = 352;
+            ProgramRun.Key(window, Keys.Space, true);
+            for (int i = 0; i < 60; i++)
             {
-                // Held down, Space jumps again each time the body lands, but never in the air:
-                // one jump rises 10 + 9 + ... + 1 = 55 pixels.
-                int highest = 352;
-                ProgramRun.Key(window, Keys.Space, true);
-                for (int i = 0; i < 60; i++)
-                {
-                    highest = System.Math.Min(highest, Body(window, facingRight).Top);
-                }
-                Assert.InRange(highest, 352 - 55, 352 - 40);
+                highest = System.Math.Min(highest, Body(window, facingRight).Top);
             }
+            Assert.InRange(highest, 352 - 55, 352 - 40);
         }
 
         [Fact]
         public void EscapeOrClosingTheWindowEndsIt()
         {
-            Form window;
-            using (ProgramRun run = Start(out window))
-            {
-                ProgramRun.Key(window, Keys.Escape, true);
-                Assert.True(run.Ended());
-                Assert.Equal(0, result);
-            }
-            result = -1;
-            using (ProgramRun run = Start(out window))
-            {
-                ProgramRun.On(window, () => window.Close());
-                Assert.True(run.Ended());
-                Assert.Equal(0, result);
-            }
+            Start();
+            ProgramRun.Key(window, Keys.Escape, true);
+            Assert.True(run.Ended());
+            Assert.Equal(0, result);
+            Start();
+            ProgramRun.On(window, () => window.Close());
+            Assert.True(run.Ended());
+            Assert.Equal(0, result);
         }
     }
 }

@@ -10,6 +10,8 @@ namespace Zalrevia
     {
         private int vGraphLev;
         private int fErase;
+        // The three images drawn in turn; BossExplode puts Gl.hBossExplode here.
+        protected int[] aGraph = Gl.hVanish;
         /// <summary>
         /// Handle is never set, so Width and Height stay 0 and Move checks only the top-left point
         /// against the play area.
@@ -25,13 +27,13 @@ namespace Zalrevia
         }
         public void DrawEx()
         {
-            DX.DrawGraph((int)X, (int)Y, Gl.hVanish[vGraphLev], DX.TRUE);
+            DX.DrawGraph((int)X, (int)Y, aGraph[vGraphLev], DX.TRUE);
             // Advances on global time, so the first frame may last fewer than 5 frames depending
             // on when the explosion starts.
             if (Gl.vGameTime % 5 == 0)
             {
                 vGraphLev++;
-                // Removed after the third frame is shown, not after a fourth, so hVanish is only
+                // Removed after the third frame is shown, not after a fourth, so aGraph is only
                 // ever indexed 0 to 2.
                 if (vGraphLev > 2)
                 {
