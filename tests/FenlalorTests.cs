@@ -18,8 +18,8 @@ namespace Tests
         private Form window;
 
         // Makes the game as Program.Main does, keeps the scenario rows that the test plays, then
-        // plays them.
-        private void Play(System.Predicate<AdventureInfo> rows, int scene = 0)
+        // plays them; rows that end at once leave no window to wait for.
+        private void Play(System.Predicate<AdventureInfo> rows, int scene = 0, bool endsAtOnce = false)
         {
             run = new ProgramRun("003_Fenlalor", () =>
             {
@@ -28,7 +28,10 @@ namespace Tests
                 game = made;
                 made.MainStory(scene);
             });
-            window = run.DxWindow();
+            if (!endsAtOnce)
+            {
+                window = run.DxWindow();
+            }
             run.WaitFor(() => game != null, "the game");
         }
 
@@ -136,7 +139,7 @@ namespace Tests
         public void EnterOnTheQuitItemEndsTheProgram()
         {
             int exitCode = ProgramRun.RunWithXdotool("003_Fenlalor", "Fenlalor.exe",
-                "search --sync --onlyvisible --name . windowfocus --sync %1",
+                "windowfocus --sync {window}",
                 "sleep 1 keydown Down sleep 0.2 keyup Down sleep 0.5 keydown Return sleep 0.2 keyup Return");
             Assert.Equal(0, exitCode);
         }
@@ -241,7 +244,7 @@ namespace Tests
         [Fact]
         public void AMoveRowPlacesACharacter()
         {
-            Play(row => row.strSelectMode == "移動");
+            Play(row => row.strSelectMode == "移動", 0, true);
             Assert.True(run.Ended());
             Assert.Equal(new[] { 22, 16, 4 }, new[] { Map.lstPlayer[2].nNo, Map.lstPlayer[2].nX, Map.lstPlayer[2].nY });
         }
