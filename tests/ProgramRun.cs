@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -35,7 +36,6 @@ namespace Tests
                 }
                 catch (ThreadAbortException)
                 {
-                    // A game loop that only ends by leaving the process is stopped here instead.
                     Thread.ResetAbort();
                 }
                 catch (Exception e)
@@ -140,9 +140,12 @@ namespace Tests
 
         // Starts the part's program as its start command does, then runs each xdotool command
         // line in turn: keys sent by a line with no window search go through the X server to the
-        // focused window, so the server never keeps a key held after the window is gone.
+        // focused window, so the server never keeps a key held after the window is gone. In a
+        // line, {window} stands for the next top-level window that the program opens; windows
+        // that were on the display before it started are passed over.
         public static int RunWithXdotool(string part, string program, params string[] commands)
         {
+            HashSet<string> seen = new HashSet<string>(TopLevelWindows());
             ProcessStartInfo start = new ProcessStartInfo("mono", program);
             start.WorkingDirectory = PartFolder(part);
             start.UseShellExecute = false;
@@ -150,15 +153,19 @@ namespace Tests
             {
                 foreach (string command in commands)
                 {
-                    ProcessStartInfo xdotool = new ProcessStartInfo("xdotool", command);
-                    xdotool.UseShellExecute = false;
-                    using (Process step = Process.Start(xdotool))
+                    string line = command;
+                    if (line.Contains("{window}"))
                     {
-                        if (!step.WaitForExit(20000))
+                        string window = null;
+                        Stopwatch watch = Stopwatch.StartNew();
+                        while ((window = TopLevelWindows().FirstOrDefault(id => !seen.Contains(id))) == null && watch.Elapsed.TotalSeconds < 20)
                         {
-                            step.Kill();
+                            Thread.Sleep(100);
                         }
+                        seen.Add(window);
+                        line = line.Replace("{window}", window ?? "none");
                     }
+                    Xdotool(line);
                 }
                 bool ended = process.WaitForExit(20000);
                 if (!ended)
@@ -170,8 +177,38 @@ namespace Tests
             }
         }
 
+        private static string[] TopLevelWindows()
+        {
+            return Xdotool("search --onlyvisible --maxdepth 1 --name .").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        // Runs one xdotool command line and gives what it prints.
+        public static string Xdotool(string command)
+        {
+            ProcessStartInfo xdotool = new ProcessStartInfo("xdotool", command);
+            xdotool.UseShellExecute = false;
+            xdotool.RedirectStandardOutput = true;
+            using (Process step = Process.Start(xdotool))
+            {
+                string output = step.StandardOutput.ReadToEnd();
+                if (!step.WaitForExit(20000))
+                {
+                    step.Kill();
+                }
+                return output;
+            }
+        }
+
+        // A game loop that only ends by leaving the process is stopped between two frames, where
+        // it handles its window's messages, so that no painting is cut off halfway.
         public void Dispose()
         {
+            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !f.IsDisposed && f.IsHandleCreated);
+            if (thread.IsAlive && form != null)
+            {
+                form.BeginInvoke((System.Action)(() => Thread.CurrentThread.Abort()));
+                thread.Join(10000);
+            }
             if (thread.IsAlive)
             {
                 thread.Abort();

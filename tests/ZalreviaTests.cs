@@ -381,9 +381,9 @@ namespace Tests
         public void EscapeQuitsTheGame()
         {
             int exitCode = ProgramRun.RunWithXdotool("004_Zalrevia", "Zalrevia.exe",
-                "search --sync --onlyvisible --name . windowfocus --sync %1",
+                "windowfocus --sync {window}",
                 "sleep 1 key space",
-                "search --sync --onlyvisible --name ZALREVIA windowfocus --sync %1",
+                "windowfocus --sync {window}",
                 "sleep 1 keydown Escape sleep 0.2 keyup Escape");
             Assert.Equal(0, exitCode);
         }

@@ -203,6 +203,7 @@ namespace MascotPlactice
 			base.Controls.Add(this.tableLayoutPanel1);
 			base.Name = "CommentForm";
 			this.Text = "Comment";
+			this.Shown += new EventHandler(this.Form2_Shown);
 			this.tableLayoutPanel1.ResumeLayout(false);
 			base.ResumeLayout(false);
 		}
@@ -454,6 +455,7 @@ namespace MascotPlactice
 			base.Name = "Form1";
 			this.Text = "Form1";
 			this.Shown += new EventHandler(this.Form1_Shown);
+			this.FormClosed += new FormClosedEventHandler(this.Form1_FormClosed);
 			this.MouseDown += new MouseEventHandler(this.Form1_MouseDown);
 			this.MouseUp += new MouseEventHandler(this.Form1_MouseUp);
 			base.ResumeLayout(false);
@@ -719,6 +721,7 @@ namespace MascotPlactice
 			this.Text = "Form2";
 			this.Shown += new EventHandler(this.Form2_Shown);
 			this.Click += new EventHandler(this.Form2_Click);
+			this.FormClosing += new FormClosingEventHandler(this.Form2_FormClosing);
 			this.MouseClick += new MouseEventHandler(this.Form2_MouseClick);
 			this.tableLayoutPanel1.ResumeLayout(false);
 			this.tableLayoutPanel1.PerformLayout();

@@ -1,4 +1,4 @@
-using DxLibDotNet;
+using DxLibDLL;
 using System;
 using System.Collections.Generic;
 
