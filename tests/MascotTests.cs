@@ -62,17 +62,6 @@ namespace Tests
             });
         }
 
-        // Types the text into the command box and presses Enter in it.
-        private void Enter(string text)
-        {
-            TextBox box = (TextBox)Find(gv.form2, "textBox1");
-            ProgramRun.On(gv.form2, () =>
-            {
-                box.Text = text;
-                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyPressEventArgs('\r') });
-            });
-        }
-
         // The remark list's rows: importance, time, text and duration.
         private string[][] Rows()
         {
@@ -324,16 +313,16 @@ namespace Tests
         {
             Start();
             TextBox box = (TextBox)Find(gv.form2, "textBox1");
-            MethodInfo previewKeyDown = typeof(Control).GetMethod("OnPreviewKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
-            Func<Keys, string> key = k => ProgramRun.On(gv.form2, () =>
+            // Keys go through the display to the box, focused by a click as a user's hand does.
+            Point middle = ProgramRun.On(gv.form2, () => box.PointToScreen(new Point(box.Width / 2, box.Height / 2)));
+            ProgramRun.Xdotool("mousemove " + middle.X + " " + middle.Y + " click 1 sleep 0.3 type --delay 30 /dice");
+            ProgramRun.Xdotool("key Return sleep 0.3 type --delay 30 \"/memo a\"");
+            Func<string, string> key = k =>
             {
-                previewKeyDown.Invoke(box, new object[] { new PreviewKeyDownEventArgs(k) });
-                return box.Text;
-            });
-            Enter("/dice");
-            Enter("/memo a");
-            Assert.Equal("", ProgramRun.On(gv.form2, () => box.Text));
-            Assert.Equal(new[] { "/memo a", "/dice", "/dice", "/memo a", "" }, new[] { key(Keys.Up), key(Keys.Up), key(Keys.Up), key(Keys.Down), key(Keys.Down) });
+                ProgramRun.Xdotool("key " + k + " sleep 0.3");
+                return ProgramRun.On(gv.form2, () => box.Text);
+            };
+            Assert.Equal(new[] { "", "/memo a", "/dice", "/dice", "/memo a", "" }, new[] { key("Return"), key("Up"), key("Up"), key("Up"), key("Down"), key("Down") });
             ProgramRun.On(gv.form2, () =>
             {
                 box.Text = "typing";

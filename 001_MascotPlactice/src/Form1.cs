@@ -542,7 +542,7 @@ namespace MascotPlactice
 			this.MouseDrag();
 		}
 
-		private void textBox1_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+		private void textBox1_PreviewKeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyData == Keys.Up)
 			{
@@ -689,7 +689,7 @@ namespace MascotPlactice
 			this.textBox1.Size = new System.Drawing.Size(274, 22);
 			this.textBox1.TabIndex = 1;
 			this.textBox1.KeyPress += new KeyPressEventHandler(this.textBox1_KeyPress);
-			this.textBox1.PreviewKeyDown += new PreviewKeyDownEventHandler(this.textBox1_PreviewKeyDown);
+			this.textBox1.KeyDown += new KeyEventHandler(this.textBox1_PreviewKeyDown);
 			this.tableLayoutPanel1.ColumnCount = 3;
 			this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 81.81818f));
 			this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 18.18182f));
