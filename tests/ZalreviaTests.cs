@@ -177,10 +177,16 @@ namespace Tests
             Click(startup, "btnWindow");
             window = run.Window<Form>(f => f.Text == "ZALREVIA" && f.BackgroundImage != null);
             run.WaitFor(() => Gl.func == DxC.FUNC_TITLE, "the title");
-            ProgramRun.Press(window, Keys.Return);
+            // Enter goes through the display, so that its release lands in the dialog it opens.
+            ProgramRun.Xdotool("search --onlyvisible --name ^ZALREVIA$ windowfocus --sync");
+            ProgramRun.Xdotool("sleep 0.5 keydown Return sleep 0.1 keyup Return");
             config = run.Window<frmConfig>();
             Click(config, "btnCancel");
             run.WaitFor(() => config.IsDisposed, "the dialog from the title closing");
+            Frames(10);
+            Assert.DoesNotContain(Application.OpenForms.OfType<frmConfig>(), f => !f.IsDisposed);
+            ProgramRun.Xdotool("keydown space sleep 0.1 keyup space");
+            run.WaitFor(() => Gl.func == DxC.FUNC_SELECT, "the character select after the dialog");
         }
 
         [Fact]

@@ -103,6 +103,7 @@ namespace DxLibDLL
         private static readonly byte[] keyState = new byte[256];
         private static readonly HashSet<Keys> keysHeld = new HashSet<Keys>();
         private static int keyPresses;
+        private static bool refocus;
         private static readonly List<Graph> graphs = new List<Graph>();
         private static readonly Dictionary<int, SoftImage> softImages = new Dictionary<int, SoftImage>();
         private static readonly Dictionary<int, StreamReader> files = new Dictionary<int, StreamReader>();
@@ -187,6 +188,7 @@ namespace DxLibDLL
                 window.BackgroundImageLayout = (ownWindow && !windowMode) ? ImageLayout.Stretch : ImageLayout.None;
                 window.KeyDown += OnKeyDown;
                 window.KeyUp += OnKeyUp;
+                window.LostFocus += OnLostFocus;
                 window.FormClosed += OnClosed;
                 closed = false;
                 ClearDrawScreen();
@@ -211,6 +213,7 @@ namespace DxLibDLL
             }
             window.KeyDown -= OnKeyDown;
             window.KeyUp -= OnKeyUp;
+            window.LostFocus -= OnLostFocus;
             window.FormClosed -= OnClosed;
             if (ownWindow)
             {
@@ -236,10 +239,16 @@ namespace DxLibDLL
             return 0;
         }
 
-        // Pumps the window's messages; -1 once the window is closed.
+        // Pumps the window's messages; -1 once the window is closed. Back from a dialog, which
+        // holds the game loop while it is open, the window takes the keyboard again.
         public static int ProcessMessage()
         {
             Application.DoEvents();
+            if (refocus && window != null && !closed)
+            {
+                refocus = false;
+                window.Focus();
+            }
             return (window == null || closed) ? -1 : 0;
         }
 
@@ -584,6 +593,14 @@ namespace DxLibDLL
         {
             keysHeld.Remove(e.KeyCode);
             SetKey(e.KeyCode, 0);
+        }
+
+        // The keys held are let go when the window loses the focus, as their releases go elsewhere.
+        private static void OnLostFocus(object sender, EventArgs e)
+        {
+            keysHeld.Clear();
+            Array.Clear(keyState, 0, keyState.Length);
+            refocus = true;
         }
 
         private static void SetKey(Keys key, byte state)
