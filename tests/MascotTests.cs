@@ -123,13 +123,19 @@ namespace Tests
             Assert.Equal(ch.getY(), gv.commentForm.DesktopBounds.Bottom);
         }
 
-        [Fact]
-        public void CheckWatchesARunningProcessAndTellsItsEndAndTellsAtOnceOfOneNotRunning()
+        // Starts a program named mascotwatch that runs for the seconds given.
+        private static Process StartWatched(int seconds)
         {
             string program = Path.Combine(Path.GetTempPath(), "mascotwatch");
             File.Copy("/bin/sleep", program, true);
             Process.Start("chmod", "+x " + program).WaitForExit();
-            using (Process watched = Process.Start(program, "60"))
+            return Process.Start(program, seconds.ToString());
+        }
+
+        [Fact]
+        public void CheckWatchesARunningProcessAndTellsItsEndAndTellsAtOnceOfOneNotRunning()
+        {
+            using (Process watched = StartWatched(60))
             {
                 Start();
                 Command("/check mascotwatch");
@@ -141,6 +147,8 @@ namespace Tests
                 run.WaitFor(() => Toasts().Contains("[プロセス監視] mascotwatchは終了したよ!!"), "the toast");
                 Command("/check nosuchprogram");
                 Said("CheckProcess… nosuchprogramは見つからなかったよ", 2);
+                Command("/check");
+                Said("疎通内容が正しく無いかもしれないでゴザル。", 2);
             }
         }
 
@@ -191,19 +199,27 @@ namespace Tests
         [Fact]
         public void TimerCountsMinutesTellsItsStateAndTellsWhenTheTimeIsUp()
         {
-            Start();
-            Command("/timer");
-            Said("今何も受け付けていないでゴザル。");
-            Command("/timer 5");
-            Said("/timer は「/timer Nm」(N=数字)の形式で疎通して欲しいでゴザル。");
-            Command("/timer 1m");
-            Said("1分間、計るでゴザルよ。");
-            run.WaitFor(() => Pose(230, 210, 60), "the time keeping pose");
-            Command("/timer");
-            Said("1分で受け付けているでゴザル。");
-            Said(r => r.EndsWith("、経過したでゴザルよ。"), "the time passed");
-            Said("[タイマー] 1分経ったでゴザルよ！", 75);
-            Assert.Contains("[タイマー] 1分経ったでゴザルよ！", Toasts());
+            using (Process watched = StartWatched(120))
+            {
+                Start();
+                // A process watched before the timer is set is still watched once the time is up.
+                Command("/check mascotwatch");
+                Command("/timer");
+                Said("今何も受け付けていないでゴザル。");
+                Command("/timer 5");
+                Said("/timer は「/timer Nm」(N=数字)の形式で疎通して欲しいでゴザル。");
+                Command("/timer 1m");
+                Said("1分間、計るでゴザルよ。");
+                run.WaitFor(() => Pose(230, 210, 60), "the time keeping pose");
+                Command("/timer");
+                Said("1分で受け付けているでゴザル。");
+                Said(r => r.EndsWith("、経過したでゴザルよ。"), "the time passed");
+                Said("[タイマー] 1分経ったでゴザルよ！", 75);
+                Assert.Contains("[タイマー] 1分経ったでゴザルよ！", Toasts());
+                watched.Kill();
+                watched.WaitForExit();
+                Said("mascotwatchは終了したよ!!");
+            }
         }
 
         [Fact]
@@ -229,6 +245,8 @@ namespace Tests
             Start();
             Command("/memo 牛乳を買う");
             Assert.Contains(Rows(), row => row[2] == "/memo 牛乳を買う" && row[3] == "-1");
+            Command("/memo 牛乳を 二本 買う");
+            Assert.Contains(Rows(), row => row[2] == "/memo 牛乳を 二本 買う" && row[3] == "-1");
         }
 
         [Fact]

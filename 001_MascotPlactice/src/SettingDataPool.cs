@@ -61,9 +61,8 @@ namespace MascotPlactice
                         foreach (string itemName in itemNameList)
                         {
                             string itemValue = settingDataDic[kindKey][itemName];
-                            // A tab inside a key or value adds fields to the line, and the reader
-                            // then treats it as broken (for example "a<TAB>b<TAB>c<TAB>d" splits
-                            // into 4 fields).
+                            // The reader keeps every tab after the second in the value; a tab
+                            // inside a key still shifts the fields of its line.
                             sw.WriteLine(kindKey + SEPARATOR_CHAR + itemName + SEPARATOR_CHAR + itemValue);
                         }
                     }
@@ -108,10 +107,10 @@ namespace MascotPlactice
                         listCount++;
 
                         //Tab区切りで判別し自分のデータかどうか判断
-                        string[] itemDataArray = stBuf.Split(SEPARATOR_CHAR);
+                        string[] itemDataArray = stBuf.Split(new char[] { SEPARATOR_CHAR }, 3);
 
-                        // Only lines with exactly 3 tab-separated fields are accepted, and an
-                        // empty line splits into 1 field.
+                        // Only lines with 3 tab-separated fields are accepted (the third holds
+                        // the rest of the line), and an empty line splits into 1 field.
                         if(itemDataArray.Length == 3)
                         {
                             //同じキーならデータを上書き、新規なら追加

@@ -44,7 +44,7 @@ namespace MascotPlactice
                 command.Add(bufCommand[i]);
             }
 
-            if (command[0].Equals(ConstantWord.COMMAND_WORD.PROCESS_CHECK))
+            if (command[0].Equals(ConstantWord.COMMAND_WORD.PROCESS_CHECK) && 2 <= command.Count)
             {
                 // プロセスの監視を起動する
                 workName = WORKNAME_PROCESS_CHECK;
@@ -104,11 +104,11 @@ namespace MascotPlactice
                 // ダイスを振る
                 int faceNum = 6;
                 int diceNum = 1;
-                // A missing or non-numeric face count falls back to 6, and the dice count falls
-                // back to 1, giving the 1d6 default named in the help.
+                // A missing, non-numeric or below 1 face count falls back to 6, and the dice count
+                // falls back to 1, giving the 1d6 default named in the help.
                 if (2 <= command.Count)
                 {
-                    if (int.TryParse(command[1].ToString(), out faceNum) == false)
+                    if (int.TryParse(command[1].ToString(), out faceNum) == false || faceNum < 1)
                     {
                         faceNum = 6;
                     }
@@ -222,7 +222,7 @@ namespace MascotPlactice
                     // A duration of "-1" is passed for memos, which the help text describes as not
                     // expiring over time.
                     Program.gv.commentForm.SetComment("中", DateTime.Now.ToString(),
-                        "/memo " + command[1],
+                        "/memo " + String.Join(" ", command.Skip(1)),
                                     "-1");
                 }
             }
@@ -667,10 +667,10 @@ namespace MascotPlactice
                     Program.gv.form.mtList[Program.gv.form.mtList.Count - 1].Show();
                     // Resetting the limit to 0 makes the early return above skip the timer until a
                     // new one is set. It also makes the status query report that nothing is
-                    // running.
+                    // running. A process still watched gets its work name back.
                     secondTimerLimit = 0;
                     secondTimer = 0;
-                    workName = String.Empty;
+                    workName = String.IsNullOrEmpty(processCheckTarget) ? String.Empty : WORKNAME_PROCESS_CHECK;
                 }
             }
         }
