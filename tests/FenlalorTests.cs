@@ -205,6 +205,15 @@ namespace Tests
             Steps(Keys.Down, 6);
             Assert.Equal(new[] { 22, 12, 2 }, new[] { Map.lstPlayer[0].nNo, Map.lstPlayer[0].nX, Map.lstPlayer[0].nY });
             Assert.True(Shows(300, 300, 150, 110, 70), "the inn's floor");
+            // The elder stands at (5, 5) of the village, not of the inn: facing that square here
+            // says nothing.
+            Steps(Keys.Left, 7);
+            Steps(Keys.Down, 2);
+            ProgramRun.Press(window, Keys.Return);
+            System.Threading.Thread.Sleep(500);
+            Assert.False(Shows(400, 590, 30, 30, 50), "no message from another map's person");
+            Steps(Keys.Up, 2);
+            Steps(Keys.Right, 7);
             Steps(Keys.Down, 3);
             Assert.False(run.Ended(300));
             ProgramRun.Key(window, Keys.Down, true);

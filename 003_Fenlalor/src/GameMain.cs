@@ -45,7 +45,8 @@ namespace Fenlalor
         /// <summary>
         /// Skips the header line. Columns 0 to 3 are always read. Nine columns add map and
         /// start/end squares; eight add character index, map and pixel position. An exception ends
-        /// loading silently and keeps the rows already added. This method always returns 0.
+        /// loading with its message on the console and keeps the rows already added. This method
+        /// always returns 0.
         /// </summary>
         public int LoadData()
         {
@@ -95,8 +96,9 @@ namespace Fenlalor
                     _lstAdventureInfo.Add(adventureInfo);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Console.WriteLine(e.Message);
             }
             finally
             {

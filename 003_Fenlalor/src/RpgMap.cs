@@ -510,7 +510,8 @@ namespace Fenlalor
                     // 向いている方向が行く先が判明するので、そこが人物が居る場所と一致しているかを調べる。
                     for (int nc = 1; nc < lstPlayer.Count; ++nc)
                     {
-                        if( (lstPlayer[nc].nX == x) &&
+                        if( (lstPlayer[nc].nNo == lstPlayer[0].nNo) &&
+                            (lstPlayer[nc].nX == x) &&
                             (lstPlayer[nc].nY == y) )
                         {
                             _strFaceImage = @"data\image\face_sonmin.bmp";
@@ -883,8 +884,9 @@ namespace Fenlalor
                     n++;
                 }                
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Console.WriteLine(e.Message);
             }
             finally
             {
