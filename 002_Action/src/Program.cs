@@ -8,7 +8,7 @@ namespace Action {
             int dy = 0;
             int r, g, b, a;
             int dir = 1;
-            int stop = 0;
+            int stop = 8;
             DxLibDLL.DX.ChangeWindowMode(1);
             if (DxLibDLL.DX.DxLib_Init() == -1) return -1;
             // Pure red pixels in the loaded images are drawn as transparent.
@@ -44,10 +44,10 @@ namespace Action {
                     dir = 6;
                     DxLibDLL.DX.DrawGraph(x, y, batu1, 1);
                 } else if (DxLibDLL.DX.CheckHitKey(DxLibDLL.DX.KEY_INPUT_RIGHT) == 1) {
-                    // This mirrors the left scan, checking columns x+33 to x+39.
+                    // This mirrors the left scan, checking columns x+32 to x+38.
                     for (int i = 0; i < 7; i++) {
                         for (int j = 16; j < 16 + 47; j++) {
-                            DxLibDLL.DX.GetPixelSoftImage(softback, x + 48 + 1 - 16 + i, y + j, out r, out g, out b, out a);
+                            DxLibDLL.DX.GetPixelSoftImage(softback, x + 48 - 16 + i, y + j, out r, out g, out b, out a);
                             if (i == 0 & r == 0 & g == 0 & b == 0) {
                                 stop = 0;
                             } else if (stop > i & r == 0 & g == 0 & b == 0) {
