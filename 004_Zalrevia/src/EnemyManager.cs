@@ -27,7 +27,7 @@ namespace Zalrevia
 
         public static void TableRead()
         {
-            StreamReader oSR;
+            StreamReader oSR = null;
             int i;
             String[] aData = new String[3];
 
@@ -53,7 +53,6 @@ namespace Zalrevia
                     i++;
                 }
                 Gl.TableMax = i;
-                oSR.Close();
                 Gl.func = 300;
             }
             catch (Exception ex)
@@ -61,6 +60,11 @@ namespace Zalrevia
                 Console.WriteLine("Enemy Location File Error");
                 // Any read or parse error, including a missing file, leads here.
                 Gl.func = 600;
+            }
+            finally
+            {
+                if (oSR != null)
+                    oSR.Close();
             }
 
         }
@@ -131,7 +135,7 @@ namespace Zalrevia
                     wId = EnemyID();
                     if (wId != -1)
                     {
-                        Gl.oEnemy[wId] = new Enemy(wClass, wX, wY, 1, 1);
+                        Gl.oEnemy[wId] = new Enemy(wClass, wX, wY, wCanShot, 1);
                     }
                 }
             }
