@@ -2,6 +2,7 @@ using System;
 using System.IO;
 
 using DxLibDLL;
+using DxConst;
 
 using Zalrevia.Properties;
 
@@ -53,13 +54,13 @@ namespace Zalrevia
                     i++;
                 }
                 Gl.TableMax = i;
-                Gl.func = 300;
+                Gl.func = DxC.FUNC_MAIN;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 Console.WriteLine("Enemy Location File Error");
                 // Any read or parse error, including a missing file, leads here.
-                Gl.func = 600;
+                Gl.func = DxC.FUNC_QUIT;
             }
             finally
             {
@@ -118,7 +119,7 @@ namespace Zalrevia
             if (Gl.vEnemyCnt == 5 || (Gl.vEnemyCnt > 0 && ((Gl.vEnemyCnt - 5) % 10) == 0))
             {
                 // x runs from 160 to 448 inclusive.
-                wX = (double)(160 + DX.GetRand(288));
+                wX = DxC.SCREEN_X + DX.GetRand(288);
                 wY = -32.0;
                 wId = EnemyID();
                 if (wId != -1)
@@ -130,7 +131,7 @@ namespace Zalrevia
             {
                 for (i = 0; i < 2; i++)
                 {
-                    wX = (double)(160 + DX.GetRand(288));
+                    wX = DxC.SCREEN_X + DX.GetRand(288);
                     wY = 0;
                     wId = EnemyID();
                     if (wId != -1)
@@ -148,7 +149,7 @@ namespace Zalrevia
             double wX, wY;
             // Class 10 or 11.
             wClass = 10 + DX.GetRand(1);
-            wX = (double)(160 + DX.GetRand(288 - 32));
+            wX = DxC.SCREEN_X + DX.GetRand(288 - 32);
             wY = 0;
             wID = EnemyID();
             if (wID != -1)
@@ -162,7 +163,7 @@ namespace Zalrevia
             double wX, wY;
             // Odd stages get class 12 and even stages class 13.
             wClass = 12 + ((Gl.vStage - 1) % 2);
-            wX = (double)(160 + DX.GetRand(288 - 32));
+            wX = DxC.SCREEN_X + DX.GetRand(288 - 32);
             wY = 0;
             wID = EnemyID();
             if (wID != -1)
@@ -184,8 +185,8 @@ namespace Zalrevia
                 // twice while the scroll stays on that value.
                 if (Gl.vScrollY == Gl.aEntryTime[i] && Gl.aEntryFlag[i] == 0)
                 {
-                    wX = (double)(160 + (int)Gl.aEntryX[i]);
-                    wY = (double)-32;
+                    wX = DxC.SCREEN_X + Gl.aEntryX[i];
+                    wY = -32;
                     wClass = Gl.aEntryKind[i];
                     wId = EnemyID();
                     if (wId != -1)
@@ -214,7 +215,7 @@ namespace Zalrevia
             DX.PlaySoundMem(Gl.hSndBoss, DX.DX_PLAYTYPE_LOOP);
 
             wClass = 14 + (Gl.vStage - 1);
-            wX = (double)(320 - wOffSet[Gl.vStage - 1] / 2);
+            wX = 320 - wOffSet[Gl.vStage - 1] / 2;
             wY = 0;
             wId = EnemyID();
             if (wId != -1)
@@ -225,26 +226,26 @@ namespace Zalrevia
         private static void EnemyMove()
         {
             int i;
-            for (i = 0; i < 50; i++)
+            for (i = 0; i < Gl.ENEMIES_MAX; i++)
             {
                 if (Gl.oEnemy[i] != null)
                 {
                     Gl.oEnemy[i].MoveEx();
-                    if (Gl.oEnemy[i].Out == 1)
+                    if (Gl.oEnemy[i].Out == DX.TRUE)
                     {
-                        // ATTR 0 enemies are removed as soon as they are out.
-                        if (Gl.oEnemy[i].ATTR == 0)
+                        // Air enemies are removed as soon as they are out.
+                        if (Gl.oEnemy[i].ATTR == Gl.ATTR_AIR)
                             Gl.oEnemy[i] = null;
-                        else if (Gl.oEnemy[i].ATTR == 1)
+                        else if (Gl.oEnemy[i].ATTR == Gl.ATTR_GROUND)
                         {
-                            // ATTR 1 enemies are removed only below y 480 or past the playfield
+                            // Ground enemies are removed only below y 480 or past the playfield
                             // edges at x 160 and 480.
                             if (Gl.oEnemy[i].Y > 480)
                                 Gl.oEnemy[i] = null;
                             // The slot may have been cleared just above.
                             if (Gl.oEnemy[i] != null)
                             {
-                                if (Gl.oEnemy[i].X < 160.0 || (Gl.oEnemy[i].X + Gl.oEnemy[i].Width) > 480.0)
+                                if (Gl.oEnemy[i].X < DxC.SCREEN_X || (Gl.oEnemy[i].X + Gl.oEnemy[i].Width) > DxC.SCREEN_X + DxC.SCREEN_W)
                                     Gl.oEnemy[i] = null;
                             }
                         }
@@ -255,7 +256,7 @@ namespace Zalrevia
         private static void EnemyDraw()
         {
             int i;
-            for (i = 0; i < 50; i++)
+            for (i = 0; i < Gl.ENEMIES_MAX; i++)
             {
                 if (Gl.oEnemy[i] != null)
                 {
@@ -269,17 +270,17 @@ namespace Zalrevia
             if (Gl.oEnemy[pId].haveItem == 1)
             {
                 // Carried items cycle through kinds 2, 3, 4. Other classes drop kind 0.
-                wItem = 2 + Gl.vItemCnt;
+                wItem = Gl.ITEM_POW + Gl.vItemCnt;
                 Gl.vItemCnt = (Gl.vItemCnt + 1) % 3;
             }
             else
             {
-                if (Gl.oEnemy[pId].EnemyClass == 0)
-                    wItem = 0;
-                if (Gl.oEnemy[pId].EnemyClass == 1)
-                    wItem = 1;
+                if (Gl.oEnemy[pId].EnemyClass == Gl.CLASS_ZAKO)
+                    wItem = Gl.ITEM_SCORE_S;
+                if (Gl.oEnemy[pId].EnemyClass == Gl.CLASS_BIGZAKO)
+                    wItem = Gl.ITEM_SCORE_L;
             }
-            if (Gl.oEnemy[pId].EnemyClass == 3)
+            if (Gl.oEnemy[pId].EnemyClass == Gl.CLASS_BOSS)
             {
                 DX.PlaySoundMem(Gl.hSndBossHit, DX.DX_PLAYTYPE_BACK);
                 int wX = (int)((Gl.oEnemy[pId].X + Gl.oEnemy[pId].Width / 2) - 34);
@@ -297,13 +298,14 @@ namespace Zalrevia
             Gl.oEnemy[pId] = null;
         }
         /// <summary>
-        /// Returns the first free slot of 50, or -1 when all are full. Callers then skip the spawn.
+        /// Returns the first free slot of ENEMIES_MAX, or -1 when all are full. Callers then skip
+        /// the spawn.
         /// </summary>
         private static int EnemyID()
         {
             int i, wID;
             wID = -1;
-            for (i = 0; i < 50; i++)
+            for (i = 0; i < Gl.ENEMIES_MAX; i++)
             {
                 if (Gl.oEnemy[i] == null)
                 {

@@ -20,15 +20,11 @@ namespace Zalrevia
         public static BossExplode oBossExplode;
         public static FPSCtrl oFPS;
 
-        /// <summary>
-        /// Each array length must stay equal to its matching *_MAX constant below, since the loops
-        /// use the constant and not the array length.
-        /// </summary>
-        public static Shot[] oShot = new Shot[50];
-        public static Enemy[] oEnemy = new Enemy[50];
-        public static Ballet[] oBallet = new Ballet[500];
-        public static Item[] oItem = new Item[50];
-        public static Vanish[] oVanish = new Vanish[50];
+        public static Shot[] oShot = new Shot[SHOTS_MAX];
+        public static Enemy[] oEnemy = new Enemy[ENEMIES_MAX];
+        public static Ballet[] oBallet = new Ballet[BALLETS_MAX];
+        public static Item[] oItem = new Item[ITEMS_MAX];
+        public static Vanish[] oVanish = new Vanish[VANISHES_MAX];
 
         //画像関連
         public static int[] hPlayer = new int[2];   //自機

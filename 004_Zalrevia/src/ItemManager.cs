@@ -16,7 +16,7 @@ namespace Zalrevia
             ID = ItemID(); //NULLになっている隙のある配列数をID
 
             //ItemKindが大か小か判定し、KindIDに格納する
-            if (pKind == 1)
+            if (pKind == Gl.ITEM_SCORE_L)
             {
                 kindID = 1;
             }
@@ -65,7 +65,7 @@ namespace Zalrevia
                     Gl.oItem[i].MoveEx();
 
                     //画面外判定、消去
-                    if (Gl.oItem[i].Out == 1)
+                    if (Gl.oItem[i].Out == DX.TRUE)
                     {
                         // Clearing the slot frees it for reuse by ItemID.
                         Gl.oItem[i] = null;

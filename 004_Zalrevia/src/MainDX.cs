@@ -168,7 +168,7 @@ namespace Zalrevia
         private void Title()
         {
             DX.SetDrawBright(255, 255, 255);
-            DX.DrawGraph(160, 0, Gl.hTitle, DX.FALSE);
+            DX.DrawGraph(DxC.SCREEN_X, DxC.SCREEN_Y, Gl.hTitle, DX.FALSE);
             // Gl.trig makes this edge-triggered: holding the button only acts on the press, and it
             // must be released (trig back to 0) before it acts again.
             if ((DX.GetJoypadInputState(DX.DX_INPUT_KEY_PAD1) & DX.PAD_INPUT_10) != 0)
@@ -188,7 +188,7 @@ namespace Zalrevia
             }
             // ShowDialog blocks the game loop until the config form closes, so no frames are drawn
             // meanwhile.
-            if (DX.CheckHitKey(DX.KEY_INPUT_RETURN)==1)
+            if (DX.CheckHitKey(DX.KEY_INPUT_RETURN)==DX.TRUE)
             {
                 frmConfig ocfg = new frmConfig();
                 ocfg.ShowDialog();
@@ -218,7 +218,7 @@ namespace Zalrevia
             Gl.vGameTime = 0;
             Gl.vItemCnt = 0;
             Gl.vBossFlag = 0;
-            Gl.vScrollY = 4000;
+            Gl.vScrollY = Gl.SCROLL_START;
             Gl.vNoBombFlag = 1;
             DX.SetDrawBright(255, 255, 255);
             DX.StopSoundMem(Gl.hSndSelect);
@@ -292,7 +292,7 @@ namespace Zalrevia
             // carry into the next stage.
             Gl.oPlayer.ResetBlaster();
             DX.SetDrawBright(255, 255, 255);
-            DX.DrawGraph(160, 0, Gl.hClear, DX.FALSE);
+            DX.DrawGraph(DxC.SCREEN_X, DxC.SCREEN_Y, Gl.hClear, DX.FALSE);
             Gl.SceneWaitCnt--;
             int pad1 = DX.GetJoypadInputState(DX.DX_INPUT_KEY_PAD1);
             if ((Gl.SceneWaitCnt <= 0)||((pad1 & Gl.conf_Shot) != 0))
@@ -317,7 +317,7 @@ namespace Zalrevia
         private void GameOver()
         {
             DX.SetDrawBright(255, 255, 255);
-            DX.DrawGraph(160, 0, Gl.hGameOver, DX.FALSE);
+            DX.DrawGraph(DxC.SCREEN_X, DxC.SCREEN_Y, Gl.hGameOver, DX.FALSE);
             Gl.SceneWaitCnt--;
             int pad1 = DX.GetJoypadInputState(DX.DX_INPUT_KEY_PAD1);
             if ((Gl.SceneWaitCnt <= 0) || ((pad1 & Gl.conf_Shot) != 0))

@@ -49,7 +49,7 @@ namespace Zalrevia
         }
         public void MoveEx()
         {
-            double pVX = 0, pVY = 0;
+            double wVX = 0, wVY = 0;
             // Wraps at 9999; the wrap can shift the firing rhythm by a frame once.
             vShotCnt = (vShotCnt + 1) % 9999;
             int pad = DX.GetJoypadInputState(DX.DX_INPUT_KEY_PAD1);
@@ -93,21 +93,21 @@ namespace Zalrevia
             //移動
             if ((pad & DX.PAD_INPUT_UP) != 0)
             {
-                pVY = -4;
+                wVY = -Gl.SPEED_PLAYER;
             }
             if ((pad & DX.PAD_INPUT_DOWN) != 0)
             {
-                pVY = 4;
+                wVY = Gl.SPEED_PLAYER;
             }
             if ((pad & DX.PAD_INPUT_LEFT) != 0)
             {
-                pVX = -4;
+                wVX = -Gl.SPEED_PLAYER;
             }
             if ((pad & DX.PAD_INPUT_RIGHT) != 0)
             {
-                pVX = 4;
+                wVX = Gl.SPEED_PLAYER;
             }
-            Move(pVX, pVY);
+            Move(wVX, wVY);
             //無敵カウントダウン
             if (vInvincibleCnt > 0)
             {
@@ -134,7 +134,7 @@ namespace Zalrevia
                 return;
             }
 
-            if (fType == 0)
+            if (fType == Gl.PLAYER_HELI)
             {
                 DX.PlaySoundMem(Gl.hSndShot[0], DX.DX_PLAYTYPE_BACK);
             }
@@ -146,27 +146,27 @@ namespace Zalrevia
             {
                 // Centred on the ship and offset by 6 pixels, so a 12-pixel-wide shot sprite lines
                 // up with the ship's centre.
-                double pX = X + Width / 2 + awAngleVal[lpf0] - 6;
-                double pY = Y - awRevise[fType];
-                if (fType == 0)
+                double wX = X + Width / 2 + awAngleVal[lpf0] - 6;
+                double wY = Y - awRevise[fType];
+                if (fType == Gl.PLAYER_HELI)
                 {
-                    ShotManager.ShotMake(fType, pX, pY, 270 + adAngleX[lpf0]);
+                    ShotManager.ShotMake(fType, wX, wY, 270 + adAngleX[lpf0]);
                 }
-                else if (fType == 1)
+                else if (fType == Gl.PLAYER_FIGHTER)
                 {
-                    ShotManager.ShotMake(fType, pX, pY, 270);
+                    ShotManager.ShotMake(fType, wX, wY, 270);
                 }
             }
         }
         public void DrawHit()
         {
             int x1, y1, x2, y2;
-            uint uColPur = DX.GetColor(255, 0, 0);
+            uint uColRed = DX.GetColor(255, 0, 0);
             x1 = (int)(X + Width / 2 - 2);
             y1 = (int)(Y + Height / 2 - 2);
             x2 = x1 + 4;
             y2 = y1 + 4;
-            DX.DrawBox(x1, y1, x2, y2, uColPur, DX.TRUE);
+            DX.DrawBox(x1, y1, x2, y2, uColRed, DX.TRUE);
         }
         /// <summary>
         /// Negative amounts are damage: 60 frames of invincibility and loss of power-up. Healing

@@ -11,8 +11,6 @@ namespace Zalrevia
         [STAThread]
         static void Main()
         {
-            // Not used below; the config presence check and read go through ConfigManager.
-            string strConfigFile = "ZALREVIA";
             if (ConfigManager.IsExist() == DxLibDLL.DX.TRUE)
             {
                 ConfigManager.ReadIni();
@@ -24,9 +22,9 @@ namespace Zalrevia
                 Gl.conf_AutoBomb = DxLibDLL.DX.FALSE;
                 // Default button bits for shot, bomb and special, tested against
                 // GetJoypadInputState.
-                Gl.conf_Shot = 0x0010;
-                Gl.conf_Bomb = 0x0020;
-                Gl.conf_Special = 0x0040;
+                Gl.conf_Shot = DxLibDLL.DX.PAD_INPUT_A;
+                Gl.conf_Bomb = DxLibDLL.DX.PAD_INPUT_B;
+                Gl.conf_Special = DxLibDLL.DX.PAD_INPUT_C;
             }
             Gl.oMainDX = new MainDX();
             Application.EnableVisualStyles();

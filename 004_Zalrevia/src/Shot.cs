@@ -18,8 +18,8 @@ namespace Zalrevia
         private double[] aSpd = new double[2];
         public Shot(int pType, double pX, double pY, double pAngle, int pTopCheck = DX.TRUE)
         {
-            aSpd[0] = 5;
-            aSpd[1] = 7;
+            aSpd[Gl.SHOT_NORM] = Gl.SPEED_SHOT;
+            aSpd[Gl.SHOT_LASER] = Gl.SPEED_LASER;
             fType = pType;
             Handle = Gl.hShot[pType];
             X = pX;
@@ -27,9 +27,9 @@ namespace Zalrevia
             fAppear = fType;
             // 270 degrees points straight up in screen coordinates, where y grows downward; 267
             // and 273 give the spread.
-            double pHaP = Gl.AngleToRadian(pAngle);
-            fVX = Math.Cos(pHaP) * aSpd[fType];
-            fVY = Math.Sin(pHaP) * aSpd[fType];
+            double wRad = Gl.AngleToRadian(pAngle);
+            fVX = Math.Cos(wRad) * aSpd[fType];
+            fVY = Math.Sin(wRad) * aSpd[fType];
             Revise = DX.FALSE;
             TopCheck = DX.TRUE;
         }
@@ -45,7 +45,7 @@ namespace Zalrevia
         {
             int lpShoot;
             lpShoot = ShotID();
-            // With all 50 slots in use the shot is silently dropped.
+            // With all SHOTS_MAX slots in use the shot is silently dropped.
             if (lpShoot != -1)
             {
                 Gl.oShot[lpShoot] = new Shot(pType, pX, pY, pAngle, DX.TRUE);
@@ -58,7 +58,7 @@ namespace Zalrevia
         }
         private static void ShotMove()
         {
-            for (int lpf0 = 0; lpf0 < 50; lpf0++)
+            for (int lpf0 = 0; lpf0 < Gl.SHOTS_MAX; lpf0++)
             {
                 if (Gl.oShot[lpf0] != null)
                 {
@@ -74,7 +74,7 @@ namespace Zalrevia
         }
         private static void ShotDraw()
         {
-            for (int lpf0 = 0; lpf0 < 50; lpf0++)
+            for (int lpf0 = 0; lpf0 < Gl.SHOTS_MAX; lpf0++)
             {
                 if (Gl.oShot[lpf0] != null)
                 {
@@ -84,17 +84,17 @@ namespace Zalrevia
         }
         private static int ShotID()
         {
-            int pID;
-            int EID = -1;
-            for (pID = 0; pID < 50; pID++)
+            int i;
+            int wID = -1;
+            for (i = 0; i < Gl.SHOTS_MAX; i++)
             {
-                if (Gl.oShot[pID] == null)
+                if (Gl.oShot[i] == null)
                 {
-                    EID = pID;
+                    wID = i;
                     break;
                 }
             }
-            return EID;
+            return wID;
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Zalrevia
         {
             int lpV;
             lpV = VanishID();
-            // With all 50 slots in use the explosion is silently dropped.
+            // With all VANISHES_MAX slots in use the explosion is silently dropped.
             if (lpV != -1)
             {
                 Gl.oVanish[lpV] = new Vanish(pX, pY);
@@ -77,7 +77,7 @@ namespace Zalrevia
         }
         private static void VanishMove()
         {
-            for (int lpf0 = 0; lpf0 < 50; lpf0++)
+            for (int lpf0 = 0; lpf0 < Gl.VANISHES_MAX; lpf0++)
             {
                 if (Gl.oVanish[lpf0] != null)
                 {
@@ -91,7 +91,7 @@ namespace Zalrevia
         }
         private static void VanishDraw()
         {
-            for (int lpf0 = 0; lpf0 < 50; lpf0++)
+            for (int lpf0 = 0; lpf0 < Gl.VANISHES_MAX; lpf0++)
             {
                 if (Gl.oVanish[lpf0] != null)
                 {
@@ -127,17 +127,17 @@ namespace Zalrevia
         }
         private static int VanishID()
         {
-            int pID;
-            int EID = -1;
-            for (pID = 0; pID < 50; pID++)
+            int i;
+            int wID = -1;
+            for (i = 0; i < Gl.VANISHES_MAX; i++)
             {
-                if (Gl.oVanish[pID] == null)
+                if (Gl.oVanish[i] == null)
                 {
-                    EID = pID;
+                    wID = i;
                     break;
                 }
             }
-            return EID;
+            return wID;
         }
     }
 }

@@ -78,14 +78,14 @@ namespace Zalrevia
         //-----------------------------------------------------------//
         private void SetButtonVal()
         {
-            aButtonVal[0] = (int)DX.PAD_INPUT_A;
-            aButtonVal[1] = (int)DX.PAD_INPUT_B;
-            aButtonVal[2] = (int)DX.PAD_INPUT_C;
-            aButtonVal[3] = (int)DX.PAD_INPUT_X;
-            aButtonVal[4] = (int)DX.PAD_INPUT_Y;
-            aButtonVal[5] = (int)DX.PAD_INPUT_Z;
-            aButtonVal[6] = (int)DX.PAD_INPUT_L;
-            aButtonVal[7] = (int)DX.PAD_INPUT_R;
+            aButtonVal[0] = DX.PAD_INPUT_A;
+            aButtonVal[1] = DX.PAD_INPUT_B;
+            aButtonVal[2] = DX.PAD_INPUT_C;
+            aButtonVal[3] = DX.PAD_INPUT_X;
+            aButtonVal[4] = DX.PAD_INPUT_Y;
+            aButtonVal[5] = DX.PAD_INPUT_Z;
+            aButtonVal[6] = DX.PAD_INPUT_L;
+            aButtonVal[7] = DX.PAD_INPUT_R;
         }
 
         //-----------------------------------------------------------//
