@@ -27,7 +27,7 @@ namespace Fenlalor
         {
             // These settings must come before DxLib_Init. SetDrawScreen comes after it, so drawing
             // goes to the back buffer and appears only on ScreenFlip.
-            DX.SetOutApplicationLogValidFlag(0);
+            DX.SetOutApplicationLogValidFlag(DX.FALSE);
             DX.SetGraphMode(800, 600, 32);
             DX.ChangeWindowMode(DX.TRUE);
             DX.DxLib_Init();
@@ -119,20 +119,20 @@ namespace Fenlalor
         /// Returns only for Start; Quit ends the process. The cursor wraps in both directions
         /// between 0 and 1.
         /// </summary>
-        public int StartMenu(out int nSeneNo)
+        public int StartMenu(out int nSceneNo)
         {
             int nX = 350;
             int nY = 450;
             int nMargin = 30;
 
-            nSeneNo = 0; //0：ゲームスタート 1：終了
+            nSceneNo = 0; //0：ゲームスタート 1：終了
 
             DX.PlayMusic(@"data\sound\start.mid", DX.DX_PLAYTYPE_BACK);
 
             DX.LoadGraphScreen(0, 0, @"data\image\title.png", DX.TRUE);
             ShowMenu(nX, nY, nMargin);
             // The marker sits 20 px left of the text. For Quit its Y is 450 + 1*30 + 3 = 483.
-            DX.LoadGraphScreen(nX - 20, nY + (nSeneNo * nMargin) + 3, @"data\image\system\mark.bmp", DX.TRUE);
+            DX.LoadGraphScreen(nX - 20, nY + (nSceneNo * nMargin) + 3, @"data\image\system\mark.bmp", DX.TRUE);
             // MyUpdateKey always returns 0, so only break or Exit leaves this loop.
             while (MyUpdateKey() == 0)
             {
@@ -146,7 +146,7 @@ namespace Fenlalor
                 // not repeat.
                 if (_nArrayKeyState[DX.KEY_INPUT_RETURN] == 1)
                 {
-                    if (nSeneNo == 1)
+                    if (nSceneNo == 1)
                     {
                         DX.DxLib_End();// 終了処理
                         System.Environment.Exit(0);
@@ -158,28 +158,28 @@ namespace Fenlalor
                 }
                 if (_nArrayKeyState[DX.KEY_INPUT_UP] == 1)
                 {
-                    nSeneNo--;
-                    if (nSeneNo < 0)
+                    nSceneNo--;
+                    if (nSceneNo < 0)
                     {
-                        nSeneNo = 1;
+                        nSceneNo = 1;
                     }
                     // Redraws the whole title screen so the old marker does not remain.
                     DX.ClearDrawScreen();
                     DX.LoadGraphScreen(0, 0, @"data\image\title.png", DX.TRUE);
                     ShowMenu(nX, nY, nMargin);
-                    DX.LoadGraphScreen(nX - 20, nY + (nSeneNo * nMargin) + 3, @"data\image\system\mark.bmp", DX.TRUE);
+                    DX.LoadGraphScreen(nX - 20, nY + (nSceneNo * nMargin) + 3, @"data\image\system\mark.bmp", DX.TRUE);
                 }
                 if (_nArrayKeyState[DX.KEY_INPUT_DOWN] == 1)
                 {
-                    nSeneNo++;
-                    if (nSeneNo >= 2)
+                    nSceneNo++;
+                    if (nSceneNo >= 2)
                     {
-                        nSeneNo = 0;
+                        nSceneNo = 0;
                     }
                     DX.ClearDrawScreen();
                     DX.LoadGraphScreen(0, 0, @"data\image\title.png", DX.TRUE);
                     ShowMenu(nX, nY, nMargin);
-                    DX.LoadGraphScreen(nX - 20, nY + (nSeneNo * nMargin) + 3, @"data\image\system\mark.bmp", DX.TRUE);
+                    DX.LoadGraphScreen(nX - 20, nY + (nSceneNo * nMargin) + 3, @"data\image\system\mark.bmp", DX.TRUE);
                 }
 
                 DX.ScreenFlip();
@@ -211,7 +211,7 @@ namespace Fenlalor
 
         /// <summary>
         /// Plays every row whose scene number is at least nSceneNo, in file order. Unknown modes
-        /// are ignored. Returns early when Map1 returns nonzero.
+        /// are ignored. Returns early when MapMain returns nonzero.
         /// </summary>
         public int MainStory(int nSceneNo)
         {
@@ -281,7 +281,7 @@ namespace Fenlalor
                     {
                         _lstAdventureInfo[i].strValue = string.Empty;
                     }
-                    int nResult = rpgMap.Map1(
+                    int nResult = rpgMap.MapMain(
                         _lstAdventureInfo[i].nSelectNo,
                         _lstAdventureInfo[i].strValue,
                         _lstAdventureInfo[i].nMapNO,
@@ -289,7 +289,7 @@ namespace Fenlalor
                         _lstAdventureInfo[i].nSY,
                         _lstAdventureInfo[i].nEX,
                         _lstAdventureInfo[i].nEY);
-                    // A nonzero result from Map1 ends the story.
+                    // A nonzero result from MapMain ends the story.
                     if (nResult != 0)
                     {
                         return 0;

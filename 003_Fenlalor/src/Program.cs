@@ -3,16 +3,16 @@ using System;
 namespace Fenlalor
 {
     /// <summary>
-    /// Entry point; the shop choice from the start menu is passed straight into the story.
+    /// Entry point; the scene number from the start menu is passed straight into the story.
     /// </summary>
     class Program
     {
         static void Main(string[] args)
         {
             GameMain gameMain = new GameMain();
-            Int32 nSelectShop;
-            gameMain.StartMenu(out nSelectShop);
-            gameMain.MainStory(nSelectShop);
+            Int32 nSceneNo;
+            gameMain.StartMenu(out nSceneNo);
+            gameMain.MainStory(nSceneNo);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Fenlalor
         }
         private int _nMapDrawPointX; // 描画座標X(左上)
         private int _nMapDrawPointY; // 描画座標Y(左上)
-        public bool[] g_isLoad = new bool[50]; // マップロードフラグ
+        public bool[] g_isLoad = new bool[MyDefine.MAP_NUM]; // マップロードフラグ
         public List<Chara> lstPlayer = new List<Chara>(); // プレイヤーリスト
         private bool[] _isEventFlag = new bool[3]; // テレポーターイベントフラグ
 
@@ -50,24 +50,24 @@ namespace Fenlalor
         public int Init()
         {
             // プレーヤリストの作成
-            int gh = -1;
+            int fh = -1;
 
             try
             {
                 // Init has no header row; DxLib returns -1 when the open fails, so the finally
                 // block below closes the handle only after a successful open.
-                gh = DX.FileRead_open(@"data\map\chara.csv");
+                fh = DX.FileRead_open(@"data\map\chara.csv");
 
                 StringBuilder buf = new StringBuilder(256);
                 // ヘッダの読み捨て
-                DX.FileRead_gets(buf, 256, gh);
+                DX.FileRead_gets(buf, 256, fh);
                 while (true)
                 {
                     buf.Length = 0;
                     // FileRead_gets returns -1 at end of file; each line is one character record,
                     // and any conversion failure ends the whole read in the catch, keeping only
                     // the rows added before it.
-                    int nn = DX.FileRead_gets(buf, 256, gh);
+                    int nn = DX.FileRead_gets(buf, 256, fh);
                     if (nn == -1)
                         break;
                     
@@ -106,16 +106,16 @@ namespace Fenlalor
             }
             finally
             {
-                if (gh != -1)
+                if (fh != -1)
                 {
-                    DX.FileRead_close(gh);
+                    DX.FileRead_close(fh);
                 }
             }
             
             // マップ読み込み処理未処理
             for (int i = 0; i < MyDefine.MAP_NUM; ++i)
             {
-                // Clearing these flags makes PrintMap1 read each map's CSV tiles lazily the first
+                // Clearing these flags makes PrintMap read each map's CSV tiles lazily the first
                 // time the player stands on that map.
                 g_isLoad[i] = false;
             }
@@ -156,19 +156,19 @@ namespace Fenlalor
         /// <param name="nEX">テレポーターイベント座標X</param>
         /// <param name="nEY">テレポーターイベント座標Y</param>
         /// <returns></returns>
-        public int Map1(int nCharaNo, string strMoveStatus,
+        public int MapMain(int nCharaNo, string strMoveStatus,
             int nNo,int nSX,int nSY,int nEX,int nEY)
         {
             // One frame is drawn and flipped before the loop so the screen shows the map even if
             // the loop ends on its first pass.
-            PrintMap1(); // マップの描画
+            PrintMap(); // マップの描画
             PrintMapObjectAndChara(); // マップオブジェクトとキャラクターの描画の描画
 
             // ここでアイテムの描画
             uint black = DX.GetColor(0, 0, 0);
             uint white = DX.GetColor(255, 255, 255);
             // The item list box grows 20 pixels per item, so with no items it has zero height.
-            DX.DrawBox(0, 0, 200, lstItem.Count * 20, black, 1);
+            DX.DrawBox(0, 0, 200, lstItem.Count * 20, black, DX.TRUE);
             for (int i = 0; i < lstItem.Count; ++i)
             {
                 DX.DrawString(0, i * 20, lstItem[i], white);
@@ -260,12 +260,12 @@ namespace Fenlalor
                     break;
                 }
 
-                PrintMap1(); // マップの描画
+                PrintMap(); // マップの描画
                 PrintMapObjectAndChara(); // マップオブジェクトとキャラクターの描画の描画
 
                 // ここでアイテムの描画
                 
-                DX.DrawBox(0, 0, 200, lstItem.Count * 20, black, 1);
+                DX.DrawBox(0, 0, 200, lstItem.Count * 20, black, DX.TRUE);
                 for (int i = 0; i < lstItem.Count; ++i)
                 {
                     DX.DrawString(0, i * 20, lstItem[i], white);
@@ -332,10 +332,10 @@ namespace Fenlalor
                             // Sprites are 64 tall, so drawing 32 pixels up lets the body stand on
                             // its tile; the player's scroll offset is added and the character's
                             // own subtracted so walkers move relative to the camera.
-                            DX.DrawGraph(x * 32 + lstPlayer[0].nScrollX - lstPlayer[nc].nScrollX,
-                                        (y1 * 32) - 32 + lstPlayer[0].nScrollY - lstPlayer[nc].nScrollY,
+                            DX.DrawGraph(x * MyDefine.MAPTIP_SIZE + lstPlayer[0].nScrollX - lstPlayer[nc].nScrollX,
+                                        (y1 * MyDefine.MAPTIP_SIZE) - 32 + lstPlayer[0].nScrollY - lstPlayer[nc].nScrollY,
                                         lstPlayer[nc].nGraphicHandle[nDirection],
-                                        1);
+                                        DX.TRUE);
                         }
                     }
                 }
@@ -366,7 +366,7 @@ namespace Fenlalor
                         nDrawTipPosX, nDrawTipPosY,
                                     MyDefine.MAPTIP_SIZE, MyDefine.MAPTIP_SIZE,
                                     _nObject[lstPlayer[0].nNo],
-                                    1, 0);
+                                    DX.TRUE, DX.FALSE);
                 }
             }
 
@@ -400,7 +400,7 @@ namespace Fenlalor
 
                     // Map exits are checked only when a step completes, so standing on an exit
                     // tile at load time does not trigger it.
-                    Move1(nCharaNo);
+                    ChangeMap(nCharaNo);
                 }
                 else
                 {                    
@@ -420,7 +420,7 @@ namespace Fenlalor
         /// </summary>
         /// <param name="nChara">キャラクター</param>
         /// <returns></returns>
-        private int Move1(int nChara)
+        private int ChangeMap(int nChara)
         {
             // Every matching entry is applied in turn without stopping, so a later row can match
             // the new position and move the character again.
@@ -593,7 +593,7 @@ namespace Fenlalor
             // 画面を描画を行いマップ上に情報を反映させる
             DX.ClearDrawScreen();
             // マップの描画
-            PrintMap1();
+            PrintMap();
             // マップオブジェクトとキャラクターの描画の描画
             PrintMapObjectAndChara();
 
@@ -602,20 +602,20 @@ namespace Fenlalor
             uint white = DX.GetColor(255, 255, 255);
             // The full map frame is redrawn first because the message is then typed on top of it
             // without clearing.
-            DX.DrawBox(0, 0, 200, lstItem.Count * 20, black, 1);
+            DX.DrawBox(0, 0, 200, lstItem.Count * 20, black, DX.TRUE);
             for (int i = 0; i < lstItem.Count; ++i)
             {
                 DX.DrawString(0, i * 20, lstItem[i], white);
             }
 
             // メッセージ枠の画像を表示する
-            DX.LoadGraphScreen(0, 450, MyDefine.IMG_SYSTEM_BORD, 1);
+            DX.LoadGraphScreen(0, 450, MyDefine.IMG_SYSTEM_BORD, DX.TRUE);
 
             // 顔グラフィックがあるか検出して、あるのなら画面に表示する
             if (_strFaceImage != string.Empty)
             {
                 // ここのグラフィック読み込み
-                DX.LoadGraphScreen(5, 456, _strFaceImage, 1);
+                DX.LoadGraphScreen(5, 456, _strFaceImage, DX.TRUE);
             }
 
             // メッセージクラスの構造的誕生
@@ -717,7 +717,7 @@ namespace Fenlalor
         /// RPG(Map用)画面描画処理
         /// </summary>
         /// <returns></returns>
-        private int PrintMap1()
+        private int PrintMap()
         {
             // マップをロードしてません(ロード処理)
             if (g_isLoad[lstPlayer[0].nNo] == false)
@@ -762,7 +762,7 @@ namespace Fenlalor
                     DX.DrawRectGraph(x * MyDefine.MAPTIP_SIZE + lstPlayer[0].nScrollX,
                         y * MyDefine.MAPTIP_SIZE + lstPlayer[0].nScrollY,
                         nDrawTipPosX, nDrawTipPosY,
-                                    MyDefine.MAPTIP_SIZE, MyDefine.MAPTIP_SIZE, _nMap[lstPlayer[0].nNo], 1, 0);
+                                    MyDefine.MAPTIP_SIZE, MyDefine.MAPTIP_SIZE, _nMap[lstPlayer[0].nNo], DX.TRUE, DX.FALSE);
                 }
             }
 
@@ -785,7 +785,7 @@ namespace Fenlalor
             g_isLoad[lstPlayer[0].nNo] = true;
             for (var gi = 0; gi < arr.Length; ++gi)
             {
-                var n1 = 0;
+                var nRow = 0;
                 var fh = -1;
                 try
                 {
@@ -803,33 +803,33 @@ namespace Fenlalor
 
                         // Rows are read 25 columns wide, or 100 on the field and tunnel maps;
                         // shorter rows throw and stop that file.
-                        var n2 = 25;
+                        var nColumns = 25;
                         // 世界マップと洞窟では使用タイプが違う
                         if (lstPlayer[0].nNo == MyDefine.MAP_FIELD || lstPlayer[0].nNo == MyDefine.MAP_TUNNEL)
                         {
-                            n2 = 100;
+                            nColumns = 100;
                         }
-                        for (var ni = 0; ni < n2; ++ni)
+                        for (var ni = 0; ni < nColumns; ++ni)
                         {
                             // ベースマップ描画
                             if (gi == 0)
                             {
-                                _nMapData[lstPlayer[0].nNo, n1, ni] = Convert.ToInt32(arrCsv[ni]);
+                                _nMapData[lstPlayer[0].nNo, nRow, ni] = Convert.ToInt32(arrCsv[ni]);
                             }
                             // オブジェクトチップ読み込み
                             else if (gi == 1)
                             {
-                                _nObjectData[lstPlayer[0].nNo, n1, ni] = Convert.ToInt32(arrCsv[ni]);
+                                _nObjectData[lstPlayer[0].nNo, nRow, ni] = Convert.ToInt32(arrCsv[ni]);
                             }
                             // パスコード描画
                             else if (gi == 2)
                             {
-                                _nEventData[lstPlayer[0].nNo, n1, ni] = Convert.ToInt32(arrCsv[ni]);
+                                _nEventData[lstPlayer[0].nNo, nRow, ni] = Convert.ToInt32(arrCsv[ni]);
                             }
                         }
                         // Rows are stored in file order; more lines than BIG_MAP_HEIGHT_NUM
                         // throws.
-                        n1++;
+                        nRow++;
                     }
                 }
                 catch (Exception e)
