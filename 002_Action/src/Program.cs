@@ -9,7 +9,7 @@ namespace Action {
             int r, g, b, a;
             int dir = 1;
             int stop = 8;
-            DxLibDLL.DX.ChangeWindowMode(1);
+            DxLibDLL.DX.ChangeWindowMode(DxLibDLL.DX.TRUE);
             if (DxLibDLL.DX.DxLib_Init() == -1) return -1;
             // Pure red pixels in the loaded images are drawn as transparent.
             DxLibDLL.DX.SetTransColor(255, 0, 0);
@@ -21,7 +21,7 @@ namespace Action {
             int batu1 = DxLibDLL.DX.LoadGraph("char6.png");
             while (true) {
                 DxLibDLL.DX.ClearDrawScreen();
-                DxLibDLL.DX.DrawGraph(0, 0, back, 0);
+                DxLibDLL.DX.DrawGraph(0, 0, back, DxLibDLL.DX.FALSE);
                 if (DxLibDLL.DX.CheckHitKey(DxLibDLL.DX.KEY_INPUT_LEFT) == 1) {
                     // The scan checks the 7 columns left of the sprite's body edge (x+15 down to
                     // x+9), each over the 47 body rows y+16 to y+62. stop ends as the step to
@@ -42,7 +42,7 @@ namespace Action {
                     x -= stop;
                     stop = 8;
                     dir = 6;
-                    DxLibDLL.DX.DrawGraph(x, y, batu1, 1);
+                    DxLibDLL.DX.DrawGraph(x, y, batu1, DxLibDLL.DX.TRUE);
                 } else if (DxLibDLL.DX.CheckHitKey(DxLibDLL.DX.KEY_INPUT_RIGHT) == 1) {
                     // This mirrors the left scan, checking columns x+32 to x+38.
                     for (int i = 0; i < 7; i++) {
@@ -59,10 +59,10 @@ namespace Action {
                     x += stop;
                     stop = 8;
                     dir = 1;
-                    DxLibDLL.DX.DrawGraph(x, y, hako, 1);
+                    DxLibDLL.DX.DrawGraph(x, y, hako, DxLibDLL.DX.TRUE);
                 } else {
-                    if (dir == 6) DxLibDLL.DX.DrawGraph(x, y, batu1, 1);
-                    if (dir == 1) DxLibDLL.DX.DrawGraph(x, y, hako, 1);
+                    if (dir == 6) DxLibDLL.DX.DrawGraph(x, y, batu1, DxLibDLL.DX.TRUE);
+                    if (dir == 1) DxLibDLL.DX.DrawGraph(x, y, hako, DxLibDLL.DX.TRUE);
                 }
                 // dy is upward speed. Gravity lowers it by 1 each frame, so a jump rises 10, 9,
                 // 8... pixels.
