@@ -39,7 +39,7 @@ namespace MascotPlactice
 			this.InitializeListView();
 		}
 
-		private void Form2_Shown(object sender, EventArgs e)
+		private void CommentForm_Shown(object sender, EventArgs e)
 		{
 			this.SetDefaultPos();
 		}
@@ -88,15 +88,15 @@ namespace MascotPlactice
 			for (int i = 0; i < this.listView1.Items.Count; i++)
 			{
 				ListViewItem listViewItem = this.listView1.Items[i];
-				ListViewItem.ListViewSubItem listViewSubItem = listViewItem.SubItems[1];
-				ListViewItem.ListViewSubItem listViewSubItem2 = listViewItem.SubItems[3];
+				ListViewItem.ListViewSubItem postTimeItem = listViewItem.SubItems[1];
+				ListViewItem.ListViewSubItem durationItem = listViewItem.SubItems[3];
 				// Column 1 must be text DateTime.Parse accepts and column 3 an integer, or this
 				// throws. Callers here pass DateTime.Now.ToString() and seconds as text.
-				DateTime value = DateTime.Parse(listViewSubItem.Text);
-				int num = int.Parse(listViewSubItem2.Text);
+				DateTime postTime = DateTime.Parse(postTimeItem.Text);
+				int duration = int.Parse(durationItem.Text);
 				// A duration of -1 never expires. Otherwise a remark posted at t with "120" is
 				// removed on the first scan at or after t + 120 seconds.
-				if (num != -1 && value.AddSeconds((double)num) <= now)
+				if (duration != -1 && postTime.AddSeconds(duration) <= now)
 				{
 					this.listView1.Items[i].Remove();
 					this.listView1.Columns[2].Width = -2;
@@ -116,9 +116,9 @@ namespace MascotPlactice
 
 		private void MouseDrag()
 		{
-			int num;
-			int num2;
-			DX.GetMousePoint(out num, out num2);
+			int cursorX;
+			int cursorY;
+			DX.GetMousePoint(out cursorX, out cursorY);
 			this.PrevInput = this.NowInput;
 			this.NowInput = DX.GetMouseInput();
 			// Edge bits are buttons pressed now but not last frame. A grab starts only when
@@ -126,13 +126,13 @@ namespace MascotPlactice
 			this.EdgeInput = (this.NowInput & ~this.PrevInput);
 			if (this.Catch == 0)
 			{
-				if (this.EdgeInput == 1 && base.DesktopBounds.X - 30 <= num && num <= base.DesktopBounds.X + base.DesktopBounds.Width && base.DesktopBounds.Y - 30 <= num2 && num2 <= base.DesktopBounds.Y + base.DesktopBounds.Height)
+				if (this.EdgeInput == 1 && base.DesktopBounds.X - 30 <= cursorX && cursorX <= base.DesktopBounds.X + base.DesktopBounds.Width && base.DesktopBounds.Y - 30 <= cursorY && cursorY <= base.DesktopBounds.Y + base.DesktopBounds.Height)
 				{
 					this.Catch = 1;
 					// Keeps the cursor's offset inside the window so the window does not jump
 					// under the cursor.
-					this.CatchMouseX = num - base.DesktopBounds.X;
-					this.CatchMouseY = num2 - base.DesktopBounds.Y;
+					this.CatchMouseX = cursorX - base.DesktopBounds.X;
+					this.CatchMouseY = cursorY - base.DesktopBounds.Y;
 				}
 			}
 			else
@@ -143,9 +143,9 @@ namespace MascotPlactice
 					this.Catch = 0;
 					return;
 				}
-				int num3 = num - this.CatchMouseX;
-				int num4 = num2 - this.CatchMouseY;
-				base.SetDesktopBounds(num3, num4, base.DesktopBounds.Width, base.DesktopBounds.Height);
+				int newX = cursorX - this.CatchMouseX;
+				int newY = cursorY - this.CatchMouseY;
+				base.SetDesktopBounds(newX, newY, base.DesktopBounds.Width, base.DesktopBounds.Height);
 			}
 		}
 
@@ -203,7 +203,7 @@ namespace MascotPlactice
 			base.Controls.Add(this.tableLayoutPanel1);
 			base.Name = "CommentForm";
 			this.Text = "Comment";
-			this.Shown += new EventHandler(this.Form2_Shown);
+			this.Shown += new EventHandler(this.CommentForm_Shown);
 			this.tableLayoutPanel1.ResumeLayout(false);
 			base.ResumeLayout(false);
 		}
@@ -246,17 +246,17 @@ namespace MascotPlactice
 			this.InitializeComponent();
 			base.ClientSize = new System.Drawing.Size(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
 			this.Text = "DigitalNinja";
-			DX.SetOutApplicationLogValidFlag(0);
+			DX.SetOutApplicationLogValidFlag(DX.FALSE);
 			// The window must be set before DxLib_Init so DxLib draws into this form. Drawing then
 			// goes to the back buffer until ScreenFlip.
 			DX.SetUserWindow(this.Handle);
 			DX.SetFullSceneAntiAliasingMode(4, 2);
 			DX.DxLib_Init();
-			DX.SetDrawScreen(-2);
+			DX.SetDrawScreen(DX.DX_SCREEN_BACK);
 			this.GraphHandle = DX.LoadGraph("stand001.png");
 			// Starts at 70% across and 55% down, e.g. (1344, 594) on a 1920x1080 screen.
-			this.ch.setX((float)System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width * 0.7f);
-			this.ch.setY((float)System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height * 0.55f);
+			this.ch.setX(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width * 0.7f);
+			this.ch.setY(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height * 0.55f);
 			this.ch.setBX(0f);
 			this.ch.setBY(0f);
 			this.NowInput = 0;
@@ -277,7 +277,7 @@ namespace MascotPlactice
 			}
 			// Fills the window with RGB(1,1,1), the TransparencyKey set in Form1_Shown, so
 			// everything but the mascot is see-through. Change both together.
-			DX.DrawBox(0, 0, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, DX.GetColor(1, 1, 1), 1);
+			DX.DrawBox(0, 0, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, DX.GetColor(1, 1, 1), DX.TRUE);
 			this.DragMascot();
 			this.work.DoWorking();
 			this.swb.DeliverySingleWord();
@@ -287,7 +287,7 @@ namespace MascotPlactice
 				// 読み取り対象の掲示物にアクセスして、カウントメソッドを起動
 				this.mtList[i].TimeKeeper();
 			}
-			DX.CheckHitKey(1);
+			DX.CheckHitKey(DX.KEY_INPUT_ESCAPE);
 			// Idle runs only with no work and no single-word mode. A work is checked before any
 			// single-word mode, and an unmatched name draws no mascot this frame.
 			if (string.IsNullOrEmpty(Program.gv.form.GetWork().GetWorkName()) && string.IsNullOrEmpty(Program.gv.form.GetSWB().singleWordMode))
@@ -296,36 +296,36 @@ namespace MascotPlactice
 				// 2 for 244-246. Wrapping past 1,000,000 can cut one cycle short.
 				if (0 <= this.time % 247 && this.time % 247 < 240)
 				{
-					DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.STAND, 0), 1);
+					DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.STAND, 0), DX.TRUE);
 				}
 				else if (240 <= this.time % 247 && this.time % 247 < 244)
 				{
-					DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.STAND, 1), 1);
+					DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.STAND, 1), DX.TRUE);
 				}
 				else if (244 <= this.time % 247 && this.time % 247 < 247)
 				{
-					DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.STAND, 2), 1);
+					DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.STAND, 2), DX.TRUE);
 				}
 			}
 			else if (Program.gv.form.GetWork().GetWorkName().Equals(Work.WORKNAME_PROCESS_CHECK))
 			{
-				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.PROCESS_CHECK, 0), 1);
+				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.PROCESS_CHECK, 0), DX.TRUE);
 			}
 			else if (Program.gv.form.GetWork().GetWorkName().Equals(Work.WORKNAME_TIME_KEEPER))
 			{
-				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.TIME_KEEPER, 0), 1);
+				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.TIME_KEEPER, 0), DX.TRUE);
 			}
 			else if (Program.gv.form.GetSWB().singleWordMode.Equals(SingleWordBot.SINGLE_WORD_MODE_KATON))
 			{
-				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.SINGLE_WORD_KATON, 0), 1);
+				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.SINGLE_WORD_KATON, 0), DX.TRUE);
 			}
 			else if (Program.gv.form.GetSWB().singleWordMode.Equals(SingleWordBot.SINGLE_WORD_MODE_HAIKU))
 			{
-				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.SINGLE_WORD_HAIKU, 0), 1);
+				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.SINGLE_WORD_HAIKU, 0), DX.TRUE);
 			}
 			else if (Program.gv.form.GetSWB().singleWordMode.Equals(SingleWordBot.SINGLE_WORD_MODE_HAIKU_MISS))
 			{
-				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.SINGLE_WORD_HAIKU_MISS, 0), 1);
+				DX.DrawGraph(this.ch.getX(), this.ch.getY(), this.gm.GetGraphData(ConstantWord.AnimeData.SINGLE_WORD_HAIKU_MISS, 0), DX.TRUE);
 			}
 			DX.ScreenFlip();
 		}
@@ -371,30 +371,30 @@ namespace MascotPlactice
 
 		private void DragMascot()
 		{
-			int num;
-			int num2;
-			DX.GetMousePoint(out num, out num2);
+			int cursorX;
+			int cursorY;
+			DX.GetMousePoint(out cursorX, out cursorY);
 			this.PrevInput = this.NowInput;
 			this.NowInput = DX.GetMouseInput();
 			this.EdgeInput = (this.NowInput & ~this.PrevInput);
 			if (this.Catch == 0)
 			{
-				if (this.EdgeInput == 1 && (float)num >= this.ch.getX() && (float)num <= this.ch.getX() + this.ch.getWidth() && (float)num2 >= this.ch.getY() && (float)num2 <= this.ch.getY() + this.ch.getHeight())
+				if (this.EdgeInput == 1 && cursorX >= this.ch.getX() && cursorX <= this.ch.getX() + this.ch.getWidth() && cursorY >= this.ch.getY() && cursorY <= this.ch.getY() + this.ch.getHeight())
 				{
 					this.Catch = 1;
-					this.CatchMouseX = num - (int)this.ch.getX();
-					this.CatchMouseY = num2 - (int)this.ch.getY();
-					if (this.mouseDownX != num)
+					this.CatchMouseX = cursorX - this.ch.getX();
+					this.CatchMouseY = cursorY - this.ch.getY();
+					if (this.mouseDownX != cursorX)
 					{
-						this.mouseDownX = num;
+						this.mouseDownX = cursorX;
 					}
-					if (this.mouseDownY != num2)
+					if (this.mouseDownY != cursorY)
 					{
-						this.mouseDownY = num2;
+						this.mouseDownY = cursorY;
 					}
 					// This is always true after the two assignments above, so the press frame
 					// counts as 1.
-					if (this.mouseDownX == num && this.mouseDownY == num2)
+					if (this.mouseDownX == cursorX && this.mouseDownY == cursorY)
 					{
 						this.mouseDownTime++;
 					}
@@ -408,7 +408,7 @@ namespace MascotPlactice
 					this.mouseDownTime = 0;
 					return;
 				}
-				if (this.mouseDownX == num && this.mouseDownY == num2)
+				if (this.mouseDownX == cursorX && this.mouseDownY == cursorY)
 				{
 					this.mouseDownTime++;
 				}
@@ -420,10 +420,10 @@ namespace MascotPlactice
 					this.form2.SetDefaultPos();
 					this.commentForm.SetDefaultPos();
 				}
-				int num3 = num - this.CatchMouseX;
-				int num4 = num2 - this.CatchMouseY;
-				this.ch.setX((float)num3);
-				this.ch.setY((float)num4);
+				int newX = cursorX - this.CatchMouseX;
+				int newY = cursorY - this.CatchMouseY;
+				this.ch.setX(newX);
+				this.ch.setY(newY);
 			}
 		}
 
@@ -542,7 +542,7 @@ namespace MascotPlactice
 			this.MouseDrag();
 		}
 
-		private void textBox1_PreviewKeyDown(object sender, KeyEventArgs e)
+		private void textBox1_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyData == Keys.Up)
 			{
@@ -590,9 +590,9 @@ namespace MascotPlactice
 
 		private void MouseDrag()
 		{
-			int num;
-			int num2;
-			DX.GetMousePoint(out num, out num2);
+			int cursorX;
+			int cursorY;
+			DX.GetMousePoint(out cursorX, out cursorY);
 			this.PrevInput = this.NowInput;
 			this.NowInput = DX.GetMouseInput();
 			this.EdgeInput = (this.NowInput & ~this.PrevInput);
@@ -600,11 +600,11 @@ namespace MascotPlactice
 			{
 				// No grab starts while the text box has focus. Clicking the form clears that
 				// focus.
-				if (this.EdgeInput == 1 && base.DesktopBounds.X - 30 <= num && num <= base.DesktopBounds.X + base.DesktopBounds.Width && base.DesktopBounds.Y - 30 <= num2 && num2 <= base.DesktopBounds.Y + base.DesktopBounds.Height && !this.textBox1.Focused)
+				if (this.EdgeInput == 1 && base.DesktopBounds.X - 30 <= cursorX && cursorX <= base.DesktopBounds.X + base.DesktopBounds.Width && base.DesktopBounds.Y - 30 <= cursorY && cursorY <= base.DesktopBounds.Y + base.DesktopBounds.Height && !this.textBox1.Focused)
 				{
 					this.Catch = 1;
-					this.CatchMouseX = num - base.DesktopBounds.X;
-					this.CatchMouseY = num2 - base.DesktopBounds.Y;
+					this.CatchMouseX = cursorX - base.DesktopBounds.X;
+					this.CatchMouseY = cursorY - base.DesktopBounds.Y;
 				}
 			}
 			else
@@ -614,9 +614,9 @@ namespace MascotPlactice
 					this.Catch = 0;
 					return;
 				}
-				int num3 = num - this.CatchMouseX;
-				int num4 = num2 - this.CatchMouseY;
-				base.SetDesktopBounds(num3, num4, base.DesktopBounds.Width, base.DesktopBounds.Height);
+				int newX = cursorX - this.CatchMouseX;
+				int newY = cursorY - this.CatchMouseY;
+				base.SetDesktopBounds(newX, newY, base.DesktopBounds.Width, base.DesktopBounds.Height);
 			}
 		}
 
@@ -689,7 +689,7 @@ namespace MascotPlactice
 			this.textBox1.Size = new System.Drawing.Size(274, 22);
 			this.textBox1.TabIndex = 1;
 			this.textBox1.KeyPress += new KeyPressEventHandler(this.textBox1_KeyPress);
-			this.textBox1.KeyDown += new KeyEventHandler(this.textBox1_PreviewKeyDown);
+			this.textBox1.KeyDown += new KeyEventHandler(this.textBox1_KeyDown);
 			this.tableLayoutPanel1.ColumnCount = 3;
 			this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 81.81818f));
 			this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 18.18182f));
